@@ -86,9 +86,7 @@ public class HeyZapAdscCall : MonoBehaviour
 
     public void ShowAdmobeRewardedVideo()
     {
-
-
-
+        HZIncentivizedAd.Show();
     }
 
 
@@ -113,8 +111,7 @@ public class HeyZapAdscCall : MonoBehaviour
 
     public void ShowVungleAd()
     {
-        
- 
+        Vungle.playAd();
     }
 
 

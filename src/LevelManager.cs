@@ -167,6 +167,7 @@ public class LevelManager : MonoBehaviour
 
     public void hornBtn()
     {
+        SFX_Elements.FXAudioSource.PlayOneShot(SFX_Elements.HornSFX);
     }
 
     public void LightsBtn()
@@ -558,6 +559,7 @@ public class LevelManager : MonoBehaviour
 
     public void MainMenu()
     {
+        Time.timeScale = 1;
         GameManager.Instance.donewithDroping = false;
         GameManager.Instance.isEnableExacavatorControls = false;
         GameManager.Instance.isnotInRange = false;

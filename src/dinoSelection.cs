@@ -45,6 +45,21 @@ public class dinoSelection : MonoBehaviour {
 	}
 	public void navNext()
 	{
+		// At group 2 nothing moves, but the price is still refreshed.
+		if (count == 0) {
+			count = 1;
+			groupLevls [0].SetActive (false);
+			groupLevls [1].SetActive (true);
+			groupLevls [2].SetActive (false);
+		}
+		else if (count == 1) {
+			count = 2;
+			groupLevls [0].SetActive (false);
+			groupLevls [1].SetActive (false);
+			groupLevls [2].SetActive (true);
+		}
+		priceFun (count);
+		dinosourUnlockFun (count);
 	}
 
 	/// <summary>
@@ -64,13 +79,29 @@ public class dinoSelection : MonoBehaviour {
 		GameObject.Find ("Price").GetComponent<Text> ().text = ""+price;
 	}
 
+	/// <summary>
+	/// Takes the shown group's price off the saved coins and unlocks it; with too few coins nothing
+	/// changes.
+	/// </summary>
 	public void buyButton()
 	{
+		int coins = PlayerPrefs.GetInt ("coins");
+		if (coins >= price) {
+			PlayerPrefs.SetInt ("coins", coins - price);
+			PlayerPrefs.SetInt ("group" + count, 1);
+			GameObject.Find ("coin").GetComponent<Text> ().text = "" + PlayerPrefs.GetInt ("coins");
+			dinosourUnlockFun (count);
+		}
 	}
 
+		/// <summary>
+		/// Play shows for an unlocked group, Buy for a locked one; group 0 is always unlocked.
+		/// </summary>
 		void dinosourUnlockFun(int k)
 		{
-
+			bool unlocked = k == 0 || PlayerPrefs.GetInt ("group" + k) == 1;
+			play.SetActive (unlocked);
+			buy.SetActive (!unlocked);
 		}
 	public void BackBtn()
 	{
@@ -83,6 +114,6 @@ public class dinoSelection : MonoBehaviour {
 	}
 	public void GameQuit()
 	{
-
+		Application.Quit ();
 	}
 }
