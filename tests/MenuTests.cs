@@ -50,6 +50,7 @@ public class MenuTests : Play
     [Fact]
     public void AdNetworksStartAndEachShowCallShowsItsAd()
     {
+        Assert.Matches("Heyzap: start(.|\n)*fetch rewarded video(.|\n)*Chartboost: cache(.|\n)*Unity Ads: initialize(.|\n)*AppLovin: sdk key", Do("load 0"));
         Get("Ads").GetComponent<AdManager>().enabled = false;
         string log = Do("wait 0.1", "click Ads ShowHeyzapInterstitialAd", "click Ads ShowAdmobeRewardedVideo", "click Ads ShowAdmobeBannerAd",
             "click Ads ShowChartboostAd", "click Ads ShowChartboostAd", "click Ads ShowVungleAd", "click Ads ShowUnityAd", "click Ads ShowApplovinAd", "click Ads ShowMediationTest");
