@@ -65,7 +65,8 @@ public static class Host
                     one.SendMessage("OnTrigger" + char.ToUpper(word[1][0]) + word[1].Substring(1), other.GetComponent<Collider>());
                 break;
             case "wait":
-                for (float t = 0; t < float.Parse(word[1], CultureInfo.InvariantCulture); t += Frame)
+                float seconds = float.Parse(word[1], CultureInfo.InvariantCulture);
+                for (float t = 0; t < seconds; t += Frame)
                     Application.RunFrame(Frame);
                 return;
             case "show":
@@ -209,10 +210,12 @@ public static class Host
     {
         foreach (string name in new[] { "coin", "MaxSpeed", "RemainingDist", "stop" })
             Make(name, typeof(Text));
-        GameObject.Find("stop").GetComponent<Text>().text = "STOP";
-        GameObject.Find("stop").GetComponent<Text>().enabled = false;
-        Make("Alert (1)").transform.localScale = new Vector3(0, 1, 1);
-        Child(GameObject.Find("Alert (1)"), "Alert", typeof(Text));
+        Text stop = objects["stop"].GetComponent<Text>();
+        stop.text = "STOP";
+        stop.enabled = false;
+        GameObject popup = Make("Alert (1)");
+        popup.transform.localScale = new Vector3(0, 1, 1);
+        Child(popup, "Alert", typeof(Text));
         GameObject ok = Make("okbutton", typeof(Image), typeof(Button));
         ok.GetComponent<Image>().enabled = false;
         ok.GetComponent<Button>().enabled = false;
@@ -224,7 +227,7 @@ public static class Host
             Make(name, typeof(Camera)).GetComponent<Camera>().enabled = name == "MainCamera";
         foreach (string name in new[] { "SliderToolTop", "SliderToolBase", "SliderToolMiddle", "SliderForTrainSpeed" })
             Make(name, typeof(Slider));
-        GameObject.Find("SliderForTrainSpeed").GetComponent<Slider>().value = 20;
+        objects["SliderForTrainSpeed"].GetComponent<Slider>().value = 20;
         Make("RCCCanvas", typeof(Canvas));
         Make("Exacavator", typeof(Button));
         Make("pickdropmp3", typeof(AudioSource));

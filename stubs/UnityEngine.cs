@@ -454,7 +454,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.frameCount++;
             foreach (GameObject gameObject in GameObject.scene.ToArray())
-                if (gameObject.activeInHierarchy)
+                if (gameObject.transform.parent == null && gameObject.activeInHierarchy)
                     gameObject.Wake();
             foreach (MonoBehaviour behaviour in Running())
                 if (!behaviour.started)
