@@ -17,7 +17,7 @@ public class AdManager : MonoBehaviour
         {
             if (instance == null)
             {
-                instance = new AdManager();
+                instance = new GameObject("AdManager").AddComponent<AdManager>();
             }
             return instance;
         }

@@ -21,7 +21,7 @@ public class HeyZapAdscCall : MonoBehaviour
         {
             if (instance == null)
             {
-                instance = new HeyZapAdscCall();
+                instance = FindObjectOfType<HeyZapAdscCall>();
             }
             return instance;
         }

@@ -39,9 +39,10 @@ public class hookController : MonoBehaviour {
 			levelCheckWhenPick();
 			GameObject.Find ("GameManager").SendMessage ("destinationActivated");
 		}
-		// On level 1 the drop target is tagged bounds. destCheck lets the drop count only once.
+		// On level 1 the drop target is tagged bounds. A drop counts only after a pick, and destCheck
+		// lets it count only once.
 		if (GameManager.Instance.CurrentLevel == 1) {
-		if (other.gameObject.CompareTag ("bounds") && GameObject.Find ("SliderToolTop").GetComponent<Slider> ().value > 60 && destCheck == false) {
+		if (other.gameObject.CompareTag ("bounds") && GameObject.Find ("SliderToolTop").GetComponent<Slider> ().value > 60 && destCheck == false && once == true) {
 			destCheck = true;
 			GameObject.Find ("pickdropmp3").GetComponent<AudioSource> ().Play ();
 				GameObject.Find("level1Mat").GetComponent<MeshRenderer>().enabled =false;
@@ -50,7 +51,7 @@ public class hookController : MonoBehaviour {
 		}
 		// Levels 3, 5, 6 and 8 drop into the truck instead.
 		if (GameManager.Instance.CurrentLevel == 3 || GameManager.Instance.CurrentLevel == 5 || GameManager.Instance.CurrentLevel == 6 || GameManager.Instance.CurrentLevel == 8) {
-			if (other.gameObject.CompareTag ("TruckLoadingArea") && GameObject.Find ("SliderToolTop").GetComponent<Slider> ().value > 60 && destCheck == false) {
+			if (other.gameObject.CompareTag ("TruckLoadingArea") && GameObject.Find ("SliderToolTop").GetComponent<Slider> ().value > 60 && destCheck == false && once == true) {
 				destCheck = true;
 				GameManager.Instance.donewithDroping = true;
 				GameObject.Find ("pickdropmp3").GetComponent<AudioSource> ().Play ();
@@ -58,8 +59,9 @@ public class hookController : MonoBehaviour {
 			}
 
 			// After a pick, opening the tool above 60 against anything but the truck area loses
-			// the level. No latch guards this branch.
-			if (!other.gameObject.CompareTag ("TruckLoadingArea") && GameObject.Find ("SliderToolTop").GetComponent<Slider> ().value > 60 && once == true) {
+			// the level. destCheck ends this branch once the drop or the loss is counted.
+			if (!other.gameObject.CompareTag ("TruckLoadingArea") && GameObject.Find ("SliderToolTop").GetComponent<Slider> ().value > 60 && once == true && destCheck == false) {
+				destCheck = true;
 				GameObject.Find("level1Mat").GetComponent<MeshRenderer>().enabled =false;
 				GameManager.Instance.GameStatus = "Loose";
 				GameObject.Find ("pickdropmp3").GetComponent<AudioSource> ().Play ();

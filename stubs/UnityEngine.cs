@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, not the engine: only the members that the game's scripts, the
-// example host and iTween call, with the rules that the scripts rest on. Find and
+// example host and iTween call, with the rules that the scripts rest on. Find, FindObjectOfType and
 // FindGameObjectWithTag see active objects only; an object's first activation runs Awake; Start runs
 // once before an enabled behaviour's first Update; SendMessage reaches the named method of every
 // behaviour on the object and runs it as a coroutine when it returns IEnumerator; WaitForSeconds and
@@ -27,6 +27,11 @@ namespace UnityEngine
                 gameObject.Remove();
             else if (obj is Component component)
                 component.gameObject.components.Remove(component);
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            return GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
         }
 
         /// <summary>

@@ -92,6 +92,7 @@ public class GameplayTests : Play
     public void HookPicksSandThenDropsItAtTheBounds()
     {
         Level(1);
+        Do("slide SliderToolTop 70", "touch stay Hook Bounds", "slide SliderToolTop 0");
         Assert.Contains("sound: pickdropmp3", Do("touch stay Hook Sand", "wait 0.5"));
         Assert.Equal(new[] { 7f, -4f, 25f }, new[] { Value("SliderToolBase"), Value("SliderToolTop"), Value("SliderToolMiddle") });
         Assert.True(Get("level1Mat").GetComponent<MeshRenderer>().enabled);
@@ -110,7 +111,9 @@ public class GameplayTests : Play
     {
         Preferences.Instance.Level = 3;
         Level(3);
-        Do("touch stay Hook Sand", "slide SliderToolTop 70", "touch stay Hook TruckLoadingArea", "touch stay Hook TruckLoadingArea", "wait 0.5");
+        Do("slide SliderToolTop 70", "touch stay Hook TruckLoadingArea", "slide SliderToolTop 0");
+        Assert.False(GameManager.Instance.donewithDroping);
+        Do("touch stay Hook Sand", "slide SliderToolTop 70", "touch stay Hook TruckLoadingArea", "touch stay Hook TruckLoadingArea", "touch stay Hook Sand", "wait 0.5");
         Assert.True(GameManager.Instance.donewithDroping);
         Assert.Equal(250 + 250 + 150, Coins);
         Assert.True(Active("FinalComplete") && !Active("LevelComplete"));
@@ -213,5 +216,6 @@ public class GameplayTests : Play
         string log = Do("touch stay Hook Sand", "touch stay Hook Sand", "wait 0.5");
         Assert.True(Active("LevelFailed") && !Active("LevelComplete"));
         Assert.Single(Regex.Matches(log, "AdMob: show"));
+        Assert.Single(Regex.Matches(log, "sound: pickdropmp3"));
     }
 }

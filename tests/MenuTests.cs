@@ -55,6 +55,7 @@ public class MenuTests : Play
         string log = Do("wait 0.1", "click Ads ShowHeyzapInterstitialAd", "click Ads ShowAdmobeRewardedVideo", "click Ads ShowAdmobeBannerAd",
             "click Ads ShowChartboostAd", "click Ads ShowChartboostAd", "click Ads ShowVungleAd", "click Ads ShowUnityAd", "click Ads ShowApplovinAd", "click Ads ShowMediationTest");
         Assert.True(Get("Ads").GetComponent<AdManager>().enabled);
+        Assert.Same(Get("Ads").GetComponent<HeyZapAdscCall>(), HeyZapAdscCall.Instance);
         foreach (string shown in new[] { "Heyzap: show interstitial", "Heyzap: show rewarded video", "Heyzap: show banner at top", "Vungle: play ad",
             "Unity Ads: show", "AppLovin: show interstitial", "Heyzap: show mediation test suite" })
             Assert.Contains(shown, log);
