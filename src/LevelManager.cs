@@ -143,9 +143,7 @@ public class LevelManager : MonoBehaviour
     IEnumerator RandomMaxSpeed()
     {
         yield return new WaitForSeconds(3);
-        int newnoo;
-        newnoo = UnityEngine.Random.Range(0, 3);
-        switch (newnoo)
+        switch (UnityEngine.Random.Range(0, 3))
         {
             case 0: GameManager.Instance.sliderTempNo = 24.7842f; tempNo = 140; break;
             case 1: GameManager.Instance.sliderTempNo = 25.5f; tempNo = 160; break;
@@ -221,7 +219,7 @@ public class LevelManager : MonoBehaviour
             // Rounded up, so 12.1 units shows as 13 and the display reads 0 only on arrival.
             distance = Vector3.Distance(PlayerMain.transform.GetChild(GameManager.Instance.CurrentLevel - 1).transform.position, GameObject.Find(tempStr).transform.position);
             if (GameObject.Find("RemainingDist") != null)
-                GameObject.Find("RemainingDist").GetComponent<Text>().text = "   " + Mathf.CeilToInt(distance); ;
+                GameObject.Find("RemainingDist").GetComponent<Text>().text = "   " + Mathf.CeilToInt(distance);
         }
 
 
