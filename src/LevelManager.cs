@@ -68,10 +68,10 @@ public class LevelManager : MonoBehaviour
     public Material[] mat;
     public SWS.PathManager[] path;
     public GameObject snowParticle;
-    private string tempStr;
-    private int counterTemp;
+    private string targetName;
+    private int cameraIndex;
     int coinsArr;
-    private int tempNo;
+    private int maxSpeed;
     bool isActive;
     private bool levelEnded;
     /// <summary>
@@ -122,7 +122,7 @@ public class LevelManager : MonoBehaviour
         GameObject.Find("Alert").GetComponent<Text>().text = "Pick Passengers by stoping at nearest station";
         // Name of the object whose distance Update shows; it switches to "DropPassengers" after
         // the first stop.
-        tempStr = "PickPassengers";
+        targetName = "PickPassengers";
         StartCoroutine(RandomMaxSpeed());
 
 
@@ -145,14 +145,14 @@ public class LevelManager : MonoBehaviour
         yield return new WaitForSeconds(3);
         switch (UnityEngine.Random.Range(0, 3))
         {
-            case 0: GameManager.Instance.sliderTempNo = 24.7842f; tempNo = 140; break;
-            case 1: GameManager.Instance.sliderTempNo = 25.5f; tempNo = 160; break;
-            case 2: GameManager.Instance.sliderTempNo = 25.5f; tempNo = 160; break;
-            case 3: GameManager.Instance.sliderTempNo = 25.5f; tempNo = 140; break;
+            case 0: GameManager.Instance.sliderTempNo = 24.7842f; maxSpeed = 140; break;
+            case 1: GameManager.Instance.sliderTempNo = 25.5f; maxSpeed = 160; break;
+            case 2: GameManager.Instance.sliderTempNo = 25.5f; maxSpeed = 160; break;
+            case 3: GameManager.Instance.sliderTempNo = 25.5f; maxSpeed = 140; break;
         }
 
         if (GameObject.Find("MaxSpeed") != null)
-            GameObject.Find("MaxSpeed").GetComponent<UnityEngine.UI.Text>().text = "" + tempNo;
+            GameObject.Find("MaxSpeed").GetComponent<UnityEngine.UI.Text>().text = "" + maxSpeed;
         StartCoroutine(RandomMaxSpeed());
     }
     public void pathAssign()
@@ -187,16 +187,16 @@ public class LevelManager : MonoBehaviour
 
     public void cameraSwitchBtn()
     {
-        if (counterTemp == 0)
+        if (cameraIndex == 0)
         {
-            counterTemp = 1;
+            cameraIndex = 1;
             GameObject.Find("CameraEngine").GetComponent<Camera>().enabled = false;
             GameObject.Find("MainCamera").GetComponent<Camera>().enabled = false;
             GameObject.Find("CameraDashBoard").GetComponent<Camera>().enabled = true;
         }
-        else if (counterTemp == 1)
+        else if (cameraIndex == 1)
         {
-            counterTemp = 0;
+            cameraIndex = 0;
             GameObject.Find("CameraEngine").GetComponent<Camera>().enabled = false;
             GameObject.Find("MainCamera").GetComponent<Camera>().enabled = true;
             GameObject.Find("CameraDashBoard").GetComponent<Camera>().enabled = false;
@@ -217,7 +217,7 @@ public class LevelManager : MonoBehaviour
             float distance;
 
             // Rounded up, so 12.1 units shows as 13 and the display reads 0 only on arrival.
-            distance = Vector3.Distance(PlayerMain.transform.GetChild(GameManager.Instance.CurrentLevel - 1).transform.position, GameObject.Find(tempStr).transform.position);
+            distance = Vector3.Distance(PlayerMain.transform.GetChild(GameManager.Instance.CurrentLevel - 1).transform.position, GameObject.Find(targetName).transform.position);
             if (GameObject.Find("RemainingDist") != null)
                 GameObject.Find("RemainingDist").GetComponent<Text>().text = "   " + Mathf.CeilToInt(distance);
         }
@@ -387,7 +387,7 @@ public class LevelManager : MonoBehaviour
         Debug.Log("destination count" + DestinationCount);
         if (DestinationCount == 1)
         {
-            tempStr = "DropPassengers";
+            targetName = "DropPassengers";
             iTween.ScaleTo(GameObject.Find("Alert (1)"), iTween.Hash("x", 1f, "time", 1.0f, "oncomplete", "disablePopup", "oncompletetarget", this.gameObject));
             for (int i = 1; i <= 3; i++)
             {
