@@ -9,7 +9,7 @@ public class GameManager
     public bool gyroscopicStatus;
     public string GameStatus;
     public int SessionStatus;
-    public int selectedBicycle;
+    public int selectedVehicle;
     public float sliderTempNo = 160f;
     public bool startWheelSpining;
     public bool wheelSpiningDirecton;

@@ -105,7 +105,7 @@ public class LevelManager : MonoBehaviour
 
         // Each vehicle holds one child per level, and only the child for the current level is
         // switched on.
-        PlayerMain = vechicles[GameManager.Instance.selectedBicycle];
+        PlayerMain = vechicles[GameManager.Instance.selectedVehicle];
         PlayerMain.transform.GetChild(GameManager.Instance.CurrentLevel-1).gameObject.SetActive(true);
 
         ActivateLevel();
