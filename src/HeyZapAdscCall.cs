@@ -9,7 +9,7 @@ public class HeyZapAdscCall : MonoBehaviour
 
     // -------------  unity ads ID---------------
 
-    // 2.unity ad
+    // unity ad
     public string unityAdID;
 
 
@@ -39,7 +39,7 @@ public class HeyZapAdscCall : MonoBehaviour
         HZIncentivizedAd.Fetch();
        
 
-        // 2.cache Interstitial ad
+        // cache Interstitial ad
         Chartboost.cacheInterstitial(CBLocation.Default);
 
         // The ID is read in Awake, so it must be set in the Inspector beforehand. false turns test
